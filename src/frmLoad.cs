@@ -23,6 +23,7 @@ namespace DownLoadFiles
         private string m_PassWord = "";
         private string m_exe="";
         private int m_selectedIndex = 0;
+        private Thread m_thread;
         #region 构造函数
         public frmLoad()
         {
@@ -78,6 +79,10 @@ namespace DownLoadFiles
         {
             if (btnDownLoad.Text.Trim().CompareTo("开始下载") == 0)
             {
+                if (m_thread != null && m_thread.IsAlive)
+                {
+                    return;
+                }
                 if (listView1.CheckedItems.Count == 0)
                 {
                     MessageBox.Show("未勾选择版本，请从版本列表中勾选对应的版本下载");
@@ -92,6 +97,7 @@ namespace DownLoadFiles
                 btnDownLoad.Text = "停止下载";
                 bDownLoad = true;
                 Thread thread = new Thread(new ThreadStart(filesLoad));
+                m_thread = thread;
 
                 thread.IsBackground = true;
                 thread.Start();
@@ -188,10 +194,13 @@ namespace DownLoadFiles
                         return;
                     }
 
-                    lbInfo.Invoke(new showText(showLabelText), "下载完成，导入中...");
-                    killProcess();
+                    if (bDownLoad)
+                    {
+                        lbInfo.Invoke(new showText(showLabelText), "下载完成，导入中...");
+                        killProcess();
+                    }
                     string sourceDirectory = Directory.GetParent(AppDomain.CurrentDomain.SetupInformation.ApplicationBase).Parent.FullName;
-                    if (Directory.Exists(desDir)) 
+                    if (bDownLoad && Directory.Exists(desDir)) 
                     {
                         copyDirectory(desDir, sourceDirectory);
                         Directory.Delete(desDir, true);
@@ -212,6 +221,11 @@ namespace DownLoadFiles
                         System.Diagnostics.Process.Start("explorer.exe", sourceDirectory);
                     }
 
+                    bDownLoad = false;
+                }
+                else
+                {
+                    lbInfo.Invoke(new showText(showLabelText), "下载失败");
                     bDownLoad = false;
                 }
 
@@ -388,7 +402,9 @@ namespace DownLoadFiles
             FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(url);
             ftpRequest.Credentials = new NetworkCredential(m_UserName, m_PassWord);
             ftpRequest.Method = WebRequestMethods.Ftp.GetFileSize;
-            long fileSize = ftpRequest.GetResponse().ContentLength;
+            FtpWebResponse sizeResponse = (FtpWebResponse)ftpRequest.GetResponse();
+            long fileSize = sizeResponse.ContentLength;
+            sizeResponse.Close();
 
             ftpRequest = (FtpWebRequest)FtpWebRequest.Create(url);
             ftpRequest.Credentials = new NetworkCredential(m_UserName, m_PassWord);
@@ -404,16 +420,21 @@ namespace DownLoadFiles
             int rSize;
             byte[] buffer = new byte[bufferSize];
 
-            rSize = respStream.Read(buffer, 0, bufferSize);
-            while (rSize > 0)
+            try
             {
-                fileSrteam.Write(buffer, 0, rSize);
                 rSize = respStream.Read(buffer, 0, bufferSize);
+                while (rSize > 0)
+                {
+                    fileSrteam.Write(buffer, 0, rSize);
+                    rSize = respStream.Read(buffer, 0, bufferSize);
+                }
             }
-
-            respStream.Close();
-            fileSrteam.Close();
-            ftpResponse.Close();
+            finally
+            {
+                respStream.Close();
+                fileSrteam.Close();
+                ftpResponse.Close();
+            }
 
             return true;
         }
@@ -431,6 +452,7 @@ namespace DownLoadFiles
 
                 Stream stream = getVersionFileStream(url);
                 loadversion config = (loadversion)xs.Deserialize(stream);
+                stream.Close();
                 this.listView1.Items.Clear();
                 foreach (versionId item in config.versionId)
                 {
@@ -469,7 +491,9 @@ namespace DownLoadFiles
             FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(url);
             ftpRequest.Credentials = new NetworkCredential(m_UserName, m_PassWord);
             ftpRequest.Method = WebRequestMethods.Ftp.GetFileSize;
-            long fileSize = ftpRequest.GetResponse().ContentLength;
+            FtpWebResponse sizeResponse = (FtpWebResponse)ftpRequest.GetResponse();
+            long fileSize = sizeResponse.ContentLength;
+            sizeResponse.Close();
 
             ftpRequest = (FtpWebRequest)FtpWebRequest.Create(url);
             ftpRequest.Credentials = new NetworkCredential(m_UserName, m_PassWord);
@@ -512,6 +536,9 @@ namespace DownLoadFiles
                 pp.X = rect.X + 5;
                 e.Graphics.DrawString(this.listView1.Columns[i].Text, fList, tbrush, pp);
             }
+            brush.Dispose();
+            tbrush.Dispose();
+            fList.Dispose();
         }
 
         private void listView1_DrawItem(object sender, DrawListViewItemEventArgs e)

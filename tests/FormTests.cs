@@ -184,15 +184,40 @@ public class FormTests : IClassFixture<Site>
     [Fact]
     public void SecondClickStopsDownload()
     {
+        // The main program, running while the user updates.
+        string program = Path.Combine(Site.Install, "MainApp");
+        File.Copy("/bin/sleep", program, true);
+        var running = Process.Start(program, "60");
+        try
+        {
+            using (var form = Open())
+            {
+                var button = Get<Button>(form, "btnDownLoad");
+                Choose(form, 0);
+                button.PerformClick();
+                button.PerformClick();
+                Assert.Equal("下载取消", WaitEnd(form));
+                Assert.False(File.Exists(Path.Combine(Site.Install, "a.txt")));
+                Assert.False(Directory.Exists(Path.Combine(Site.Install, "sub")));
+                Assert.False(running.HasExited);
+                Assert.Equal("开始下载", button.Text);
+            }
+        }
+        finally { if (!running.HasExited) running.Kill(); }
+    }
+
+    [Fact]
+    public void StartWhileStoppedDownloadStillRunsIsIgnored()
+    {
         using (var form = Open())
         {
             var button = Get<Button>(form, "btnDownLoad");
             Choose(form, 0);
             button.PerformClick();
             button.PerformClick();
+            button.PerformClick();
             Assert.Equal("下载取消", WaitEnd(form));
             Assert.False(File.Exists(Path.Combine(Site.Install, "a.txt")));
-            Assert.False(File.Exists(Path.Combine(Site.Install, "sub/b.txt")));
             Assert.Equal("开始下载", button.Text);
         }
     }
