@@ -29,11 +29,11 @@ namespace DownLoadFiles
         {
             InitializeComponent();
             lbCurrentversion.Text = "";
-            IniParamter();
+            IniParameter();
             this.Text = "伟创电气－版本下载";
             btnVersion_Click(null, null);
         }
-        private void IniParamter() 
+        private void IniParameter() 
         {
             try
             {
@@ -142,31 +142,31 @@ namespace DownLoadFiles
                         {
                             DirectoryInfo infoDir = Directory.GetParent(AppDomain.CurrentDomain.SetupInformation.ApplicationBase);
                             desDir = infoDir.Parent.FullName+"\\rar_data";
-                            createDirectiory(desDir);
+                            createDirectory(desDir);
                             fileNames = getRarNames(desDir,m_FileDir, "rar");
                         }
                         break;
                     case 2:
                         {
                             desDir = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "rar_data";
-                            createDirectiory(desDir);
+                            createDirectory(desDir);
                             fileNames = getRarNames(desDir, m_FileDir, "setup");
                         }
                         break;
                     default:
                         {
-                            createDirectiory(desDir);
+                            createDirectory(desDir);
                             fileNames = getFileNames(desDir, m_FileDir);
                         }
                         break;
                 }
-                int fleCount = fileNames.Length;
-                if (fleCount > 0)
+                int fileCount = fileNames.Length;
+                if (fileCount > 0)
                 {
                     lbInfo.Invoke(new showText(showLabelText), "正在下载，请稍等...");
 
                     int current = 0;
-                    progressBarNum.Invoke(new showNumber(showCurrentNumber), fleCount, current);
+                    progressBarNum.Invoke(new showNumber(showCurrentNumber), fileCount, current);
 
                     foreach (string fileName in fileNames)
                     {
@@ -184,7 +184,7 @@ namespace DownLoadFiles
                         }
                         DownloadFileByFtpWebRequest(fileName, desFilePath);
                         current++;
-                        progressBarNum.Invoke(new showNumber(showCurrentNumber), fleCount, current);
+                        progressBarNum.Invoke(new showNumber(showCurrentNumber), fileCount, current);
                     }
 
                     if (m_selectedIndex == 1 || m_selectedIndex == 2)
@@ -321,7 +321,7 @@ namespace DownLoadFiles
 
                     string sourceDirectory = string.Format("{0}\\{1}", desDir, subDirName);
                     string destUrl = string.Format("{0}//{1}", srcDir, subDirName);
-                    createDirectiory(sourceDirectory);
+                    createDirectory(sourceDirectory);
                     listFile.AddRange(getFileNames(sourceDirectory, destUrl));
                 }
                 
@@ -339,7 +339,7 @@ namespace DownLoadFiles
         /// <summary>
         /// 判断目标目录是否存在，不存在直接新建， 存在先删除在新建
         /// </summary>
-        private void createDirectiory(string path)
+        private void createDirectory(string path)
         {
             if (Directory.Exists(path))
             {
@@ -366,11 +366,11 @@ namespace DownLoadFiles
 
             copyFile(sourceDirectory, destDirectory);
 
-            string[] directionNames = Directory.GetDirectories(sourceDirectory);
-            foreach (string directionName in directionNames)
+            string[] directoryNames = Directory.GetDirectories(sourceDirectory);
+            foreach (string directoryName in directoryNames)
             {
-                string destDirectionName = destDirectory + "\\" + directionName.Substring(sourceDirectory.Length + 1);
-                copyDirectory(directionName, destDirectionName);
+                string destDirectoryName = destDirectory + "\\" + directoryName.Substring(sourceDirectory.Length + 1);
+                copyDirectory(directoryName, destDirectoryName);
                 if (!bDownLoad) { return; }
             }
 
@@ -382,14 +382,14 @@ namespace DownLoadFiles
             string[] fileNames = Directory.GetFiles(sourceDirectory);
             foreach (string fileName in fileNames)
             {
-                string destDirectionName = destDirectory + "\\" + fileName.Substring(sourceDirectory.Length + 1);
-                if (File.Exists(destDirectionName))
+                string destFileName = destDirectory + "\\" + fileName.Substring(sourceDirectory.Length + 1);
+                if (File.Exists(destFileName))
                 {
-                    File.Copy(fileName, destDirectionName, true);
+                    File.Copy(fileName, destFileName, true);
                 }
                 else 
                 {
-                    File.Copy(fileName, destDirectionName);
+                    File.Copy(fileName, destFileName);
                 }
                 if (!bDownLoad) { return; }
             }
@@ -414,7 +414,7 @@ namespace DownLoadFiles
             FtpWebResponse ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
             Stream respStream = ftpResponse.GetResponseStream();
 
-            FileStream fileSrteam = new FileStream(fileNameSaveAs, FileMode.Create);
+            FileStream fileStream = new FileStream(fileNameSaveAs, FileMode.Create);
 
             int bufferSize = 2048;
             int rSize;
@@ -425,14 +425,14 @@ namespace DownLoadFiles
                 rSize = respStream.Read(buffer, 0, bufferSize);
                 while (rSize > 0)
                 {
-                    fileSrteam.Write(buffer, 0, rSize);
+                    fileStream.Write(buffer, 0, rSize);
                     rSize = respStream.Read(buffer, 0, bufferSize);
                 }
             }
             finally
             {
                 respStream.Close();
-                fileSrteam.Close();
+                fileStream.Close();
                 ftpResponse.Close();
             }
 
