@@ -199,10 +199,10 @@ namespace DownLoadFiles
                         lbInfo.Invoke(new showText(showLabelText), "下载完成，导入中...");
                         killProcess();
                     }
-                    string sourceDirectory = Directory.GetParent(AppDomain.CurrentDomain.SetupInformation.ApplicationBase).Parent.FullName;
+                    string installDirectory = Directory.GetParent(AppDomain.CurrentDomain.SetupInformation.ApplicationBase).Parent.FullName;
                     if (bDownLoad && Directory.Exists(desDir)) 
                     {
-                        copyDirectory(desDir, sourceDirectory);
+                        copyDirectory(desDir, installDirectory);
                         Directory.Delete(desDir, true);
                     }
                    
@@ -218,7 +218,7 @@ namespace DownLoadFiles
                     else
                     {
                         lbInfo.Invoke(new showText(showLabelText), "下载成功");
-                        System.Diagnostics.Process.Start("explorer.exe", sourceDirectory);
+                        System.Diagnostics.Process.Start("explorer.exe", installDirectory);
                     }
 
                     bDownLoad = false;
@@ -245,10 +245,10 @@ namespace DownLoadFiles
                 Directory.Delete(desDir, true);
 
         }
-        private string[] getRarNames(string tmpDir,string m_FileDir, string name) 
+        private string[] getRarNames(string tmpDir,string srcDir, string name) 
         {
             tmpDir = string.Format("{0}\\{1}",tmpDir,name);
-            string fileDir = string.Format("{0}//{1}",m_FileDir,name);
+            string fileDir = string.Format("{0}//{1}",srcDir,name);
             string[] rarNames = GetFileList(tmpDir, fileDir, WebRequestMethods.Ftp.ListDirectory);
             List<string> fileNames = new List<string>();
             for (int i = 0; i < rarNames.Length; i++)
@@ -261,11 +261,11 @@ namespace DownLoadFiles
         }
         private void killProcess() 
         {
-            Process[] pp = Process.GetProcesses();
-            for (int i = 0; i < pp.Length; i++)
+            Process[] processes = Process.GetProcesses();
+            for (int i = 0; i < processes.Length; i++)
             {
-                if(pp[i].ProcessName.Trim().ToUpper().CompareTo(m_exe.Replace(".exe","").Trim().ToUpper())==0)
-                    pp[i].Kill();
+                if(processes[i].ProcessName.Trim().ToUpper().CompareTo(m_exe.Replace(".exe","").Trim().ToUpper())==0)
+                    processes[i].Kill();
             }
             System.Threading.Thread.Sleep(1500);
         }
@@ -279,14 +279,14 @@ namespace DownLoadFiles
             req.Credentials = new NetworkCredential(m_UserName, m_PassWord);
             FtpWebResponse resp = (FtpWebResponse)req.GetResponse();//获取请求并返回执行结果
             Stream respStream = resp.GetResponseStream();
-            StreamReader stream = new StreamReader(respStream, Encoding.GetEncoding("gb2312"));//应该是获取响应流是乱码，声明encoding  
+            StreamReader reader = new StreamReader(respStream, Encoding.GetEncoding("gb2312"));//应该是获取响应流是乱码，声明encoding  
             List<string> result = new List<string>();
-            while (!stream.EndOfStream)
+            while (!reader.EndOfStream)
             {
-                string str = stream.ReadLine();
+                string str = reader.ReadLine();
                 result.Add(str);
             }
-            stream.Close();
+            reader.Close();
             respStream.Close();
             return result.ToArray();
 
@@ -319,10 +319,10 @@ namespace DownLoadFiles
                         || subDirName.ToUpper().Trim().CompareTo("RAR") == 0)
                     { continue; }
 
-                    string sourceDirectory = string.Format("{0}\\{1}", desDir, subDirName);
-                    string destUrl = string.Format("{0}//{1}", srcDir, subDirName);
-                    createDirectory(sourceDirectory);
-                    listFile.AddRange(getFileNames(sourceDirectory, destUrl));
+                    string subDesDir = string.Format("{0}\\{1}", desDir, subDirName);
+                    string subSrcDir = string.Format("{0}//{1}", srcDir, subDirName);
+                    createDirectory(subDesDir);
+                    listFile.AddRange(getFileNames(subDesDir, subSrcDir));
                 }
                 
             }
@@ -516,10 +516,10 @@ namespace DownLoadFiles
             if (n == 0)
                 return;
             Rectangle rect = new Rectangle();
-            Point pp = new Point();
+            Point textPoint = new Point();
             rect.Y = 0;
             rect.Height = e.Bounds.Height - 1;
-            pp.Y = 3;
+            textPoint.Y = 3;
             for (int i = 0; i < n; i++)
             {
                 if (i == 0)
@@ -533,8 +533,8 @@ namespace DownLoadFiles
                     rect.X += 1;
                     rect.Width += this.listView1.Columns[i].Width - 1;
                 }
-                pp.X = rect.X + 5;
-                e.Graphics.DrawString(this.listView1.Columns[i].Text, fList, tbrush, pp);
+                textPoint.X = rect.X + 5;
+                e.Graphics.DrawString(this.listView1.Columns[i].Text, fList, tbrush, textPoint);
             }
             brush.Dispose();
             tbrush.Dispose();
