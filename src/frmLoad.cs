@@ -1,14 +1,12 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Linq;
 using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
-using System.Xml;
 using System.Xml.Serialization;
 using System.Configuration;
 
@@ -69,7 +67,7 @@ namespace DownLoadFiles
 
 
             }
-            catch (Exception ex)
+            catch (Exception)
             { }
         }
         #endregion
@@ -96,11 +94,9 @@ namespace DownLoadFiles
                 m_selectedIndex = item.type;
                 btnDownLoad.Text = "停止下载";
                 bDownLoad = true;
-                Thread thread = new Thread(new ThreadStart(filesLoad));
-                m_thread = thread;
-
-                thread.IsBackground = true;
-                thread.Start();
+                m_thread = new Thread(new ThreadStart(filesLoad));
+                m_thread.IsBackground = true;
+                m_thread.Start();
             }
             else
             {
@@ -271,9 +267,6 @@ namespace DownLoadFiles
         }
         private string[] GetFileList(string desDir, string srcDir,string type)
         {
-
-            List<string> listFile = new List<string>();
-
             FtpWebRequest req = (FtpWebRequest)WebRequest.Create(srcDir);
             req.Method = type;
             req.Credentials = new NetworkCredential(m_UserName, m_PassWord);
@@ -398,15 +391,13 @@ namespace DownLoadFiles
 
         private bool DownloadFileByFtpWebRequest(string fileName, string fileNameSaveAs)
         {
-            string url = fileName;
-            FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(url);
+            FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(fileName);
             ftpRequest.Credentials = new NetworkCredential(m_UserName, m_PassWord);
             ftpRequest.Method = WebRequestMethods.Ftp.GetFileSize;
             FtpWebResponse sizeResponse = (FtpWebResponse)ftpRequest.GetResponse();
-            long fileSize = sizeResponse.ContentLength;
             sizeResponse.Close();
 
-            ftpRequest = (FtpWebRequest)FtpWebRequest.Create(url);
+            ftpRequest = (FtpWebRequest)FtpWebRequest.Create(fileName);
             ftpRequest.Credentials = new NetworkCredential(m_UserName, m_PassWord);
             ftpRequest.KeepAlive = false;
             ftpRequest.Method = WebRequestMethods.Ftp.DownloadFile;
@@ -445,9 +436,6 @@ namespace DownLoadFiles
             string url = m_BaseFileDir + "//version.xml";
             try
             {
-                XmlDocument doc = new XmlDocument();
-                XmlNode node = doc.SelectSingleNode("loadversion");
-
                 XmlSerializer xs = new XmlSerializer(typeof(loadversion));
 
                 Stream stream = getVersionFileStream(url);
@@ -478,7 +466,7 @@ namespace DownLoadFiles
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
@@ -487,15 +475,13 @@ namespace DownLoadFiles
         private Stream getVersionFileStream(string fileName)
         {
 
-            string url = fileName;
-            FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(url);
+            FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(fileName);
             ftpRequest.Credentials = new NetworkCredential(m_UserName, m_PassWord);
             ftpRequest.Method = WebRequestMethods.Ftp.GetFileSize;
             FtpWebResponse sizeResponse = (FtpWebResponse)ftpRequest.GetResponse();
-            long fileSize = sizeResponse.ContentLength;
             sizeResponse.Close();
 
-            ftpRequest = (FtpWebRequest)FtpWebRequest.Create(url);
+            ftpRequest = (FtpWebRequest)FtpWebRequest.Create(fileName);
             ftpRequest.Credentials = new NetworkCredential(m_UserName, m_PassWord);
             ftpRequest.KeepAlive = false;
             ftpRequest.Method = WebRequestMethods.Ftp.DownloadFile;
